@@ -15,10 +15,12 @@ namespace UnityEngine
 
         /// <summary>
         /// One frame of the given step: time advances by step x timeScale, Start runs once for each
-        /// behaviour before its first Update, then Update, then the coroutines whose wait is over.
+        /// behaviour before its first Update, then Update, then the coroutines whose wait is over;
+        /// those that yielded in this frame wait for the next one at least.
         /// </summary>
         public static void Frame(float step)
         {
+            var waiting = routines.ToList();
             Time.deltaTime = step * Time.timeScale;
             Time.time += Time.deltaTime;
             foreach (var behaviour in Running().Where(b => !b.started))
@@ -30,7 +32,7 @@ namespace UnityEngine
             {
                 Call(behaviour, "Update");
             }
-            foreach (var entry in routines.Where(r => Time.time >= r.until).ToList())
+            foreach (var entry in waiting.Where(r => Time.time >= r.until))
             {
                 routines.Remove(entry);
                 Run(entry.routine);

@@ -159,6 +159,12 @@ public class PlayerController : MonoBehaviour
             {
                 transform.Translate(0f, jumpSpeed * Time.deltaTime, 0f);
             }
+            if (CFInput.GetButton("Jump") && !jumping)
+            {
+                (transform).gameObject.GetComponent<Animation>().clip = jumpAnimation;
+                (transform).gameObject.GetComponent<Animation>().Play();
+                StartCoroutine(JumpProcess());
+            }
             if (CFInput.GetButton("Fire1") && !attack && !attack2 && !attack3)
             {
                 chosenIdle = false;
@@ -167,6 +173,7 @@ public class PlayerController : MonoBehaviour
                 (transform).gameObject.GetComponent<Animation>().clip = attackAnimation;
                 (transform).gameObject.GetComponent<Animation>().Play();
                 StartCoroutine(Animreverse());
+                StartCoroutine(AttackProcess());
             }
             if (CFInput.GetButton("Fire2") && !attack && !attack2 && !attack3 && useAtack2)
             {

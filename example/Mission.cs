@@ -64,8 +64,8 @@ public class Mission
         m.cfpp = new GameObject("cfpp");
         m.gameplayobj = new GameObject("gameplayobj");
         m.PlayerHealth = 100;
-        m.soundwin = new AudioClip();
-        m.soundfail = new AudioClip();
+        m.soundwin = new AudioClip { name = "win" };
+        m.soundfail = new AudioClip { name = "fail" };
 
         var lion = scene.lion = Add<PlayerController>("Lion");
         lion.gameObject.tag = "Player";
@@ -141,8 +141,10 @@ public class Mission
                 news.Add(biting ? "the lion attacks" : manager.PlayerHealth > 0 ? "the prey dies" : "the prey escapes");
             }
         }
-        news.Add(manager.Canvases[1].enabled ? "mission complete" : "mission failed");
+        var sound = manager.GetComponent<AudioSource>();
+        news.Add(sound.isPlaying ? "the " + sound.clip.name + " clip plays" : "no clip plays");
         Print(string.Join("; ", news));
+        Console.WriteLine(manager.Canvases[1].enabled ? "mission complete" : "mission failed");
     }
 
     private void Print(string happening)

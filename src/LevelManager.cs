@@ -616,15 +616,20 @@ public class LevelManager : MonoBehaviour
 			StartCoroutine(Mate());
 			mate = false;
 		}
-		// No guard flag here, unlike the fail branch: while levelDecsion stays 1, this saves
-		// progress and starts another WaitThreeSeconds coroutine every frame.
+		// Only the win clip is guarded: while levelDecsion stays 1, this saves progress and starts
+		// another WaitThreeSeconds coroutine every frame.
 		if (levelDecsion == 1)
 		{
+			if (!completed)
+			{
+				Play_WIN();
+			}
 			MarkLevelCompleted();
 			StartCoroutine(WaitThreeSeconds());
 		}
 		if (levelDecsion == 0 && !levelfailed)
 		{
+			Play_FAil();
 			StartCoroutine(WaitTwoSeconds());
 			levelfailed = true;
 		}

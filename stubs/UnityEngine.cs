@@ -10,6 +10,8 @@ namespace UnityEngine
 {
     public class Object
     {
+        public string name;
+
         /// <summary>
         /// First component of the type among the components of active objects.
         /// </summary>
@@ -21,8 +23,6 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        public string name;
-
         public string tag = "Untagged";
 
         public int layer;

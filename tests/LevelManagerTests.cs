@@ -1,3 +1,4 @@
+using MadLevelManager;
 using UnityEngine;
 using Xunit;
 
@@ -27,5 +28,103 @@ public class LevelManagerTests : SceneTest
         Frames(1);
         Assert.True(m.Cam1.enabled);
         Assert.False(m.Cam2.enabled);
+    }
+
+    [Fact]
+    public void NoTargetsLeftWinsWithOneWinClipAndFreezesAfterThreeSeconds()
+    {
+        var m = Load("M1");
+        var sound = m.GetComponent<AudioSource>();
+        var lion = scene.lion.transform.position;
+        var camera = m.Cam2.transform.position;
+        Frames(1);
+        m.UpdateScr(30);
+        m.UpdateTarget(1);
+        Frames(1);
+        Assert.Equal("0", m.targettext.text);
+        Frames(1);
+        Assert.True(MadLevelProfile.IsCompleted("M1"));
+        Assert.Equal(30, PlayerPrefs.GetInt("TotalScore"));
+        Assert.True(m.Cam2.enabled);
+        Assert.Same(m.soundwin, sound.clip);
+        Assert.True(sound.isPlaying);
+        sound.Stop();
+        Frames(5);
+        Assert.False(sound.isPlaying);
+        Assert.False(m.Canvases[1].enabled);
+        Assert.NotEqual(camera, m.Cam2.transform.position);
+        Assert.Equal(Vector3.Distance(camera, lion), Vector3.Distance(m.Cam2.transform.position, lion), 3);
+        Frames(1);
+        Assert.True(m.Canvases[1].enabled);
+        Assert.Equal(0f, Time.timeScale);
+    }
+
+    [Fact]
+    public void NoHealthLeftSendsDieAndFailsOnceAfterTwoSeconds()
+    {
+        var m = Load("M1");
+        var sound = m.GetComponent<AudioSource>();
+        Frames(1);
+        m.Updatehealth(60);
+        Assert.Equal(0.4f, m.bar.size);
+        m.Updatehealthrs(20);
+        Assert.Equal(60, LevelManager.playerH);
+        Assert.Equal(0.6f, m.bar.size);
+        m.Updatehealth(60);
+        Frames(1);
+        Assert.Same(scene.lion.dieAnimation, scene.lion.GetComponent<Animation>().clip);
+        Frames(1);
+        Assert.Same(m.soundfail, sound.clip);
+        Assert.True(sound.isPlaying);
+        sound.Stop();
+        Frames(3);
+        Assert.False(sound.isPlaying);
+        Assert.False(m.Canvases[0].enabled);
+        Frames(1);
+        Assert.True(m.Canvases[0].enabled);
+        Assert.Equal(0f, Time.timeScale);
+    }
+
+    [Fact]
+    public void ScoreShowsEachFrameAndTheNextMissionStartsFromTheSavedTotal()
+    {
+        var m = Load("M1");
+        Frames(1);
+        m.UpdateScr(25);
+        m.UpdateTarget1(1);
+        m.UpdateTarget2(2);
+        m.UpdateTarget3(3);
+        Frames(1);
+        Assert.Equal("25", m.Screentext.text);
+        Assert.Equal(new[] { 1, 2, 3, 1 }, new[] { m.targets1, m.targets2, m.targets3, m.targets });
+        m.UpdateTarget(1);
+        Frames(2);
+        Engine.Unload();
+        m = Mission.Build("M2").manager;
+        Frames(1);
+        Assert.Equal("25", m.Screentext.text);
+    }
+
+    [Fact]
+    public void MessagesShowForFiveSecondsAndOnlyLayer21IsHidden()
+    {
+        var m = Load("M1");
+        var deer = new GameObject("deer").AddComponent<Collider>();
+        var cub = new GameObject("cub") { layer = 21 }.AddComponent<Collider>();
+        Frames(1);
+        m.gameObject.SendMessage("OnTriggerEnter", deer);
+        Assert.True(deer.gameObject.activeSelf);
+        Assert.True(m.childfox);
+        Assert.Equal(new[] { 3, 4 }, Enabled(m.Canvases));
+        m.gameObject.SendMessage("OnTriggerEnter", cub);
+        m.mate = true;
+        Frames(1);
+        Assert.False(cub.gameObject.activeSelf);
+        Assert.False(m.childfox);
+        Assert.Equal(new[] { 3, 4, 7, 8 }, Enabled(m.Canvases));
+        Frames(9);
+        Assert.Equal(new[] { 3, 4, 7 }, Enabled(m.Canvases));
+        Frames(1);
+        Assert.Equal(new[] { 3, 4 }, Enabled(m.Canvases));
     }
 }

@@ -34,7 +34,6 @@ public class LevelManagerTests : SceneTest
     public void NoTargetsLeftWinsWithOneWinClipAndFreezesAfterThreeSeconds()
     {
         var m = Load("M1");
-        var sound = m.GetComponent<AudioSource>();
         var lion = scene.lion.transform.position;
         var camera = m.Cam2.transform.position;
         Frames(1);
@@ -46,24 +45,15 @@ public class LevelManagerTests : SceneTest
         Assert.True(MadLevelProfile.IsCompleted("M1"));
         Assert.Equal(30, PlayerPrefs.GetInt("TotalScore"));
         Assert.True(m.Cam2.enabled);
-        Assert.Same(m.soundwin, sound.clip);
-        Assert.True(sound.isPlaying);
-        sound.Stop();
-        Frames(5);
-        Assert.False(sound.isPlaying);
-        Assert.False(m.Canvases[1].enabled);
+        ClipPlaysOnceThenCanvasFreezesTime(m, m.soundwin, m.Canvases[1], 6);
         Assert.NotEqual(camera, m.Cam2.transform.position);
         Assert.Equal(Vector3.Distance(camera, lion), Vector3.Distance(m.Cam2.transform.position, lion), 3);
-        Frames(1);
-        Assert.True(m.Canvases[1].enabled);
-        Assert.Equal(0f, Time.timeScale);
     }
 
     [Fact]
     public void NoHealthLeftSendsDieAndFailsOnceAfterTwoSeconds()
     {
         var m = Load("M1");
-        var sound = m.GetComponent<AudioSource>();
         Frames(1);
         m.Updatehealth(60);
         Assert.Equal(0.4f, m.bar.size);
@@ -74,14 +64,24 @@ public class LevelManagerTests : SceneTest
         Frames(1);
         Assert.Same(scene.lion.dieAnimation, scene.lion.GetComponent<Animation>().clip);
         Frames(1);
-        Assert.Same(m.soundfail, sound.clip);
+        ClipPlaysOnceThenCanvasFreezesTime(m, m.soundfail, m.Canvases[0], 4);
+    }
+
+    /// <summary>
+    /// From the frame the outcome is decided: its clip plays and is not started again, and the
+    /// canvas shows and freezes time on the given frame.
+    /// </summary>
+    private static void ClipPlaysOnceThenCanvasFreezesTime(LevelManager m, AudioClip clip, Canvas canvas, int frames)
+    {
+        var sound = m.GetComponent<AudioSource>();
+        Assert.Same(clip, sound.clip);
         Assert.True(sound.isPlaying);
         sound.Stop();
-        Frames(3);
+        Frames(frames - 1);
         Assert.False(sound.isPlaying);
-        Assert.False(m.Canvases[0].enabled);
+        Assert.False(canvas.enabled);
         Frames(1);
-        Assert.True(m.Canvases[0].enabled);
+        Assert.True(canvas.enabled);
         Assert.Equal(0f, Time.timeScale);
     }
 

@@ -616,14 +616,9 @@ public class LevelManager : MonoBehaviour
 			StartCoroutine(Mate());
 			mate = false;
 		}
-		// Only the win clip is guarded: while levelDecsion stays 1, this saves progress and starts
-		// another WaitThreeSeconds coroutine every frame.
-		if (levelDecsion == 1)
+		if (levelDecsion == 1 && !completed)
 		{
-			if (!completed)
-			{
-				Play_WIN();
-			}
+			Play_WIN();
 			MarkLevelCompleted();
 			StartCoroutine(WaitThreeSeconds());
 		}

@@ -45,7 +45,9 @@ public class LevelManagerTests : SceneTest
         Assert.True(MadLevelProfile.IsCompleted("M1"));
         Assert.Equal(30, PlayerPrefs.GetInt("TotalScore"));
         Assert.True(m.Cam2.enabled);
+        m.UpdateScr(5);
         ClipPlaysOnceThenCanvasFreezesTime(m, m.soundwin, m.Canvases[1], 6);
+        Assert.Equal(30, PlayerPrefs.GetInt("TotalScore"));
         Assert.NotEqual(camera, m.Cam2.transform.position);
         Assert.Equal(Vector3.Distance(camera, lion), Vector3.Distance(m.Cam2.transform.position, lion), 3);
     }

@@ -143,12 +143,10 @@ public class PlayerController : MonoBehaviour
         {
             walking = true;
         }
-        var aa = UnityEngine.Object.FindObjectOfType(typeof(LevelManager)) as LevelManager;
     }
 
     private void Update()
     {
-        var aa = UnityEngine.Object.FindObjectOfType(typeof(LevelManager)) as LevelManager;
         if (CFInput.GetButton("Fire2") && useAtack2)
         {
 
@@ -161,32 +159,32 @@ public class PlayerController : MonoBehaviour
             }
             if (CFInput.GetButton("Jump") && !jumping)
             {
-                (transform).gameObject.GetComponent<Animation>().clip = jumpAnimation;
-                (transform).gameObject.GetComponent<Animation>().Play();
+                transform.gameObject.GetComponent<Animation>().clip = jumpAnimation;
+                transform.gameObject.GetComponent<Animation>().Play();
                 StartCoroutine(JumpProcess());
             }
             if (CFInput.GetButton("Fire1") && !attack && !attack2 && !attack3)
             {
                 chosenIdle = false;
-                ((transform).gameObject.GetComponent<Animation>()["Lion_Attack_Start"]).time = 0f;
-                ((transform).gameObject.GetComponent<Animation>()["Lion_Attack_Start"]).speed = 1F;
-                (transform).gameObject.GetComponent<Animation>().clip = attackAnimation;
-                (transform).gameObject.GetComponent<Animation>().Play();
+                transform.gameObject.GetComponent<Animation>()["Lion_Attack_Start"].time = 0f;
+                transform.gameObject.GetComponent<Animation>()["Lion_Attack_Start"].speed = 1f;
+                transform.gameObject.GetComponent<Animation>().clip = attackAnimation;
+                transform.gameObject.GetComponent<Animation>().Play();
                 StartCoroutine(Animreverse());
                 StartCoroutine(AttackProcess());
             }
             if (CFInput.GetButton("Fire2") && !attack && !attack2 && !attack3 && useAtack2)
             {
                 chosenIdle = false;
-                (transform).gameObject.GetComponent<Animation>().clip = attackAnimation2;
-                (transform).gameObject.GetComponent<Animation>().Play();
+                transform.gameObject.GetComponent<Animation>().clip = attackAnimation2;
+                transform.gameObject.GetComponent<Animation>().Play();
                 StartCoroutine(AttackProcess2());
             }
             if (CFInput.GetButton("Fire3") && !attack && !attack2 && !attack3 && useAtack3)
             {
                 chosenIdle = false;
-                (transform).gameObject.GetComponent<Animation>().clip = attackAnimation3;
-                (transform).gameObject.GetComponent<Animation>().Play();
+                transform.gameObject.GetComponent<Animation>().clip = attackAnimation3;
+                transform.gameObject.GetComponent<Animation>().Play();
                 StartCoroutine(AttackProcess3());
             }
         }
@@ -211,7 +209,6 @@ public class PlayerController : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        var aa = UnityEngine.Object.FindObjectOfType(typeof(LevelManager)) as LevelManager;
     }
 
     private void OnTriggerExit(Collider other)
@@ -227,10 +224,10 @@ public class PlayerController : MonoBehaviour
         food = false;
         // Waits one full clip length, then plays the clip backwards from its end by setting speed
         // to -1.
-        yield return new WaitForSeconds((transform).gameObject.GetComponent<Animation>()["Lion_Attack_Start"].clip.length);
-        ((transform).gameObject.GetComponent<Animation>()["Lion_Attack_Start"]).time = (transform).gameObject.GetComponent<Animation>()["Lion_Attack_Start"].clip.length;
-        ((transform).gameObject.GetComponent<Animation>()["Lion_Attack_Start"]).speed = -1F;
-        (transform).gameObject.GetComponent<Animation>().Play();
+        yield return new WaitForSeconds(transform.gameObject.GetComponent<Animation>()["Lion_Attack_Start"].clip.length);
+        transform.gameObject.GetComponent<Animation>()["Lion_Attack_Start"].time = transform.gameObject.GetComponent<Animation>()["Lion_Attack_Start"].clip.length;
+        transform.gameObject.GetComponent<Animation>()["Lion_Attack_Start"].speed = -1f;
+        transform.gameObject.GetComponent<Animation>().Play();
         food = true;
     }
 
@@ -265,7 +262,6 @@ public class PlayerController : MonoBehaviour
 
     private IEnumerator AttackProcess()
     {
-        var lvl = UnityEngine.Object.FindObjectOfType(typeof(LevelManager)) as LevelManager;
         attack = true;
         GetComponent<AudioSource>().clip = SoundOfAttack;
         GetComponent<AudioSource>().Play();

@@ -17,7 +17,7 @@ public class MovingPlatform : MonoBehaviour
 
 	private void Start()
 	{
-		startPoint = base.transform.position;
+		startPoint = transform.position;
 		startTime = Time.time;
 	}
 
@@ -25,31 +25,31 @@ public class MovingPlatform : MonoBehaviour
 	{
 		// An end counts as reached within 1 unit per axis, so the direction flips and the timer
 		// restarts slightly before the exact point.
-		if (CheckPoints(base.transform.position, PointToGo) && !toPoint)
+		if (CheckPoints(transform.position, PointToGo) && !toPoint)
 		{
 			toPoint = true;
 			startTime = Time.time;
 		}
-		if (CheckPoints(base.transform.position, startPoint) && toPoint)
+		if (CheckPoints(transform.position, startPoint) && toPoint)
 		{
 			toPoint = false;
 			startTime = Time.time;
 		}
 		if (!toPoint)
 		{
-			float num = (Time.time - startTime) * MovementSpeed;
-			float num2 = Vector3.Distance(startPoint, PointToGo);
+			float distanceCovered = (Time.time - startTime) * MovementSpeed;
+			float pathLength = Vector3.Distance(startPoint, PointToGo);
 			// t is distance travelled over total distance, e.g. speed 2 over a 10-unit path gives
 			// t = 1 after 5 s. Lerp clamps t at 1.
-			float t = num / num2;
-			base.transform.position = Vector3.Lerp(startPoint, PointToGo, t);
+			float t = distanceCovered / pathLength;
+			transform.position = Vector3.Lerp(startPoint, PointToGo, t);
 		}
 		else
 		{
-			float num3 = (Time.time - startTime) * MovementSpeed;
-			float num4 = Vector3.Distance(startPoint, PointToGo);
-			float t2 = num3 / num4;
-			base.transform.position = Vector3.Lerp(PointToGo, startPoint, t2);
+			float distanceCovered = (Time.time - startTime) * MovementSpeed;
+			float pathLength = Vector3.Distance(startPoint, PointToGo);
+			float t = distanceCovered / pathLength;
+			transform.position = Vector3.Lerp(PointToGo, startPoint, t);
 		}
 	}
 

@@ -13,15 +13,13 @@ public class ShowText : MonoBehaviour
     {
         if (other.gameObject.tag == "Player")
         {
-            GameObject[] array = go_Show;
-            foreach (GameObject gameObject in array)
+            foreach (GameObject shown in go_Show)
             {
-                gameObject.GetComponent<Renderer>().enabled = true;
+                shown.GetComponent<Renderer>().enabled = true;
             }
-            GameObject[] array2 = go_Hide;
-            foreach (GameObject gameObject2 in array2)
+            foreach (GameObject hidden in go_Hide)
             {
-                gameObject2.GetComponent<Renderer>().enabled = false;
+                hidden.GetComponent<Renderer>().enabled = false;
             }
         }
     }

@@ -609,7 +609,7 @@ public class LevelManager : MonoBehaviour
 		if (Cam2.enabled)
 		{
 			Cam2.transform.LookAt(OurPlayer.transform.position);
-			Cam2.transform.RotateAround(OurPlayer.transform.position, new Vector3(0f, 1f, 0f), Time.deltaTime * 5f);
+			Cam2.transform.RotateAround(OurPlayer.transform.position, Vector3.up, Time.deltaTime * 5f);
 		}
 		if (mate)
 		{

@@ -174,6 +174,8 @@ namespace UnityEngine
 
     public record struct Vector3(float x, float y, float z)
     {
+        public static Vector3 up => new Vector3(0f, 1f, 0f);
+
         public static float Distance(Vector3 a, Vector3 b)
         {
             return MathF.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z));

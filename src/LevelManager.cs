@@ -134,7 +134,7 @@ public class LevelManager : MonoBehaviour
 
 	private int s3;
 
-	private int s1;
+	private int animalIndex;
 
 	private int s4;
 
@@ -272,9 +272,9 @@ public class LevelManager : MonoBehaviour
 		prevScore = PlayerPrefs.GetInt("TotalScore");
 		// Fixed loop bounds: WildAnimal needs at least 28 entries, Canvases 5, foxobj 8, Cam3 6
 		// and StartImages 12, or these loops throw.
-		for (s1 = 0; s1 < 28; s1++)
+		for (animalIndex = 0; animalIndex < 28; animalIndex++)
 		{
-			WildAnimal[s1].SetActive(value: false);
+			WildAnimal[animalIndex].SetActive(value: false);
 		}
 		for (int i = 0; i < 5; i++)
 		{
@@ -333,9 +333,9 @@ public class LevelManager : MonoBehaviour
 			Canvases[4].enabled = true;
 			StartImages[3].SetActive(value: true);
 			Cam3[3].SetActive(value: true);
-			for (int l2 = 0; l2 < 8; l2++)
+			for (int i = 0; i < 8; i++)
 			{
-				foxobj[l2].SetActive(value: true);
+				foxobj[i].SetActive(value: true);
 			}
 			targets = 1;
 		}
@@ -344,11 +344,11 @@ public class LevelManager : MonoBehaviour
 			OurPlayer.transform.position = arowLoc[3].transform.position;
 			StartImages[4].SetActive(value: true);
 			StartCoroutine(startM1());
-			// Reuses the s1 field as loop counter; enabling all 28 then turning index 10 back off
-			// leaves 27 active.
-			for (s1 = 0; s1 < 28; s1++)
+			// Reuses the animalIndex field as loop counter; enabling all 28 then turning index 10 back
+			// off leaves 27 active.
+			for (animalIndex = 0; animalIndex < 28; animalIndex++)
 			{
-				WildAnimal[s1].SetActive(value: true);
+				WildAnimal[animalIndex].SetActive(value: true);
 			}
 			WildAnimal[10].SetActive(value: false);
 			targets = 4;
@@ -358,9 +358,9 @@ public class LevelManager : MonoBehaviour
 			OurPlayer.transform.position = arowLoc[4].transform.position;
 			StartImages[5].SetActive(value: true);
 			StartCoroutine(startM1());
-			for (s1 = 0; s1 < 28; s1++)
+			for (animalIndex = 0; animalIndex < 28; animalIndex++)
 			{
-				WildAnimal[s1].SetActive(value: true);
+				WildAnimal[animalIndex].SetActive(value: true);
 			}
 			WildAnimal[10].SetActive(value: false);
 			foxobj[0].SetActive(value: true);
@@ -371,13 +371,13 @@ public class LevelManager : MonoBehaviour
 			OurPlayer.transform.position = arowLoc[5].transform.position;
 			StartImages[6].SetActive(value: true);
 			StartCoroutine(startM1());
-			for (s1 = 0; s1 < 28; s1++)
+			for (animalIndex = 0; animalIndex < 28; animalIndex++)
 			{
-				WildAnimal[s1].SetActive(value: true);
+				WildAnimal[animalIndex].SetActive(value: true);
 			}
-			for (int l3 = 0; l3 < 8; l3++)
+			for (int i = 0; i < 8; i++)
 			{
-				foxobj[l3].SetActive(value: true);
+				foxobj[i].SetActive(value: true);
 			}
 			WildAnimal[10].SetActive(value: false);
 			// The ordering matters: foxobj[0] is enabled by the loop above and must be switched
@@ -415,13 +415,13 @@ public class LevelManager : MonoBehaviour
 			OurPlayer.transform.position = arowLoc[8].transform.position;
 			StartImages[9].SetActive(value: true);
 			StartCoroutine(startM1());
-			for (s1 = 0; s1 < 28; s1++)
+			for (animalIndex = 0; animalIndex < 28; animalIndex++)
 			{
-				WildAnimal[s1].SetActive(value: true);
+				WildAnimal[animalIndex].SetActive(value: true);
 			}
-			for (int l4 = 0; l4 < 8; l4++)
+			for (int i = 0; i < 8; i++)
 			{
-				foxobj[l4].SetActive(value: true);
+				foxobj[i].SetActive(value: true);
 			}
 			targets = 4;
 		}
@@ -430,13 +430,13 @@ public class LevelManager : MonoBehaviour
 			OurPlayer.transform.position = arowLoc[9].transform.position;
 			StartImages[10].SetActive(value: true);
 			StartCoroutine(startM1());
-			for (s1 = 0; s1 < 28; s1++)
+			for (animalIndex = 0; animalIndex < 28; animalIndex++)
 			{
-				WildAnimal[s1].SetActive(value: true);
+				WildAnimal[animalIndex].SetActive(value: true);
 			}
-			for (int l5 = 0; l5 < 8; l5++)
+			for (int i = 0; i < 8; i++)
 			{
-				foxobj[l5].SetActive(value: true);
+				foxobj[i].SetActive(value: true);
 			}
 			targets = 5;
 		}
@@ -445,13 +445,13 @@ public class LevelManager : MonoBehaviour
 			OurPlayer.transform.position = arowLoc[10].transform.position;
 			StartImages[11].SetActive(value: true);
 			StartCoroutine(startM1());
-			for (s1 = 0; s1 < 28; s1++)
+			for (animalIndex = 0; animalIndex < 28; animalIndex++)
 			{
-				WildAnimal[s1].SetActive(value: true);
+				WildAnimal[animalIndex].SetActive(value: true);
 			}
-			for (int l6 = 0; l6 < 8; l6++)
+			for (int i = 0; i < 8; i++)
 			{
-				foxobj[l6].SetActive(value: true);
+				foxobj[i].SetActive(value: true);
 			}
 			targets = 6;
 		}

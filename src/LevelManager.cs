@@ -170,46 +170,46 @@ public class LevelManager : MonoBehaviour
 	/// Counts down remaining targets; Update treats targets &lt;= 0 as a win, so a negative count
 	/// still wins.
 	/// </summary>
-	public void UpdateTarget(int targ)
+	public void UpdateTarget(int count)
 	{
-		targets -= targ;
+		targets -= count;
 	}
 
-	public void UpdateTarget1(int targt)
+	public void UpdateTarget1(int count)
 	{
-		targets1 += targt;
+		targets1 += count;
 	}
 
-	public void UpdateTarget2(int targts)
+	public void UpdateTarget2(int count)
 	{
-		targets2 += targts;
+		targets2 += count;
 	}
 
-	public void UpdateTarget3(int targtrs)
+	public void UpdateTarget3(int count)
 	{
-		targets3 += targtrs;
+		targets3 += count;
 	}
 
 	/// <summary>
 	/// Health is mapped to the bar as a fraction of 100 regardless of PlayerMaxHealth, e.g. 40
 	/// health gives a bar size of 0.4.
 	/// </summary>
-	public void Updatehealth(int helth)
+	public void Updatehealth(int damage)
 	{
-		PlayerHealth -= helth;
+		PlayerHealth -= damage;
 		bar.size = PlayerHealth / 100f;
 	}
 
-	public void Updatehealths(float helths)
+	public void Updatehealths(float amount)
 	{
 	}
 
 	/// <summary>
 	/// Unlike Updatehealth, this one also mirrors the result into the static playerH.
 	/// </summary>
-	public void Updatehealthrs(int halths)
+	public void Updatehealthrs(int amount)
 	{
-		PlayerHealth += halths;
+		PlayerHealth += amount;
 		playerH = PlayerHealth;
 		bar.size = PlayerHealth / 100f;
 	}
